@@ -87,11 +87,6 @@ public class CharacterControl : MonoBehaviour
     public void Jump()
     {
         myAnim.playJumpSound();
-        // Both checks read the same isGrounded, so one grounded press adds jumpVelocity twice.
-        if (isGrounded)
-        {
-            myBody.velocity += jumpVelocity * Vector2.up;
-        }
         if (isGrounded)
         {
             myBody.velocity += jumpVelocity * Vector2.up;

@@ -55,8 +55,7 @@ public class FinishPortalScript : MonoBehaviour
     private IEnumerator WaitCoroutine()
     {
         yield return new WaitForSeconds(1);
-        // The time is taken modulo 60, so a 65 s run counts as 5 s.
-        int elapsedTime = (int)(timeElapsed) % 60;
+        int elapsedTime = (int)(timeElapsed);
         int collectedLightCount = LightcountScript.instance.getCollectedLightCount();
         // Passing needs either the one-star time or the one-star light count. Two stars need both,
         // and three stars need both two-star limits as well.
