@@ -17,6 +17,7 @@ namespace UnityEngine
     public static class Application
     {
         internal static string pending;
+        internal static int loads;
         public static string loadedLevelName { get; internal set; } = "";
         public static event Action quitting;
 

@@ -304,6 +304,7 @@ namespace UnityEngine
                 foreach (GameObject g in GameObject.all.Where(g => g.transform.parent is null && !g.keep).ToList()) g.Remove();
                 Application.loadedLevelName = Application.pending;
                 Application.pending = null;
+                Application.loads++;
             }
         }
     }
