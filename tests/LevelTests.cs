@@ -148,7 +148,7 @@ public class LevelTests
         Assert.Equal(": 1", Text("Score"));
         foreach (string monster in new[] { "Monster_1", "Monster_2", "Monster_3", "Monster_4" })
         {
-            GameObject fireball = Object.Instantiate(Get<CharacterControl>("Player").FireObject, Vector3.zero, Quaternion.identity);
+            GameObject fireball = Object.Instantiate(Get<CharacterControl>("Player").FireObject, new Vector3(), Quaternion.identity);
             Send(monster, "OnTriggerEnter2D", fireball.GetComponent<Collider2D>());
             Assert.True(Get<Animator>(monster).GetBool("isDying"));
             Assert.False(fireball);

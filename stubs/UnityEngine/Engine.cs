@@ -212,7 +212,8 @@ namespace UnityEngine
 
     public struct Matrix4x4
     {
-        public Vector3 position, lossyScale;
+        internal Vector3 position;
+        public Vector3 lossyScale;
         public Quaternion rotation;
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) => new Matrix4x4 { position = pos, rotation = q, lossyScale = s };
     }
