@@ -178,6 +178,9 @@ public static class Scenes
         touchButtons.sagPressed = new Sprite { name = "sagPressed" };
         touchButtons.jumpPressed = new Sprite { name = "jumpPressed" };
         player.AddComponent<PlayerControlTouchScreen>();
+        // The camera follows the player, with the canvas in front of it as a screen-space canvas.
+        cam.transform.parent = player.transform;
+        canvas.parent = cam.transform;
 
         Box("Ground", null, 0, -3, 40, 1).layer = 8;
         Box("Wall", null, -8, 0, 1, 10).layer = 8;

@@ -341,10 +341,11 @@ public class LevelTests
     public void J19_backgrounds_follow_the_camera_by_their_depth()
     {
         Load("1");
-        Find("Main Camera").transform.position = new Vector3(1, 0, -10);
+        Touch(700, 60, TouchPhase.Stationary);
+        Assert.Equal(0.35f, Find("Main Camera").transform.position.x, 4);
         Frames(1);
         float near = Find("Background_1").transform.position.x, far = Find("Background_2").transform.position.x;
-        Assert.Equal(0.02f, near, 4);
+        Assert.Equal(0.35f * 0.02f, near, 4);
         Assert.Equal(2 * near, far, 4);
     }
 
