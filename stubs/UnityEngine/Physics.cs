@@ -84,11 +84,13 @@ namespace UnityEngine
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
         {
-            if (ignore) ignored.Add((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
-            else ignored.Remove((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+            if (ignore) ignored.Add(Pair(layer1, layer2));
+            else ignored.Remove(Pair(layer1, layer2));
         }
 
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored.Contains((Math.Min(layer1, layer2), Math.Max(layer1, layer2)));
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored.Contains(Pair(layer1, layer2));
+
+        static (int, int) Pair(int layer1, int layer2) => (Math.Min(layer1, layer2), Math.Max(layer1, layer2));
     }
 
     /// <summary>The game has no 3D colliders, so a 3D ray finds nothing.</summary>
