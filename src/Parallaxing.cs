@@ -8,6 +8,7 @@ public class Parallaxing : MonoBehaviour {
 	public Transform[] backgrounds;
 	public float smoothing = 1f;
 	private float[] parallaxScales;
+	private float[] backgroundTargetPosXs;
 
 	private Transform cam;
 	private Vector3 previousCamPos;
@@ -21,11 +22,13 @@ public class Parallaxing : MonoBehaviour {
 	void Start () {
 		previousCamPos = cam.position;
 		parallaxScales = new float[backgrounds.Length];
+		backgroundTargetPosXs = new float[backgrounds.Length];
 
 		for(int i = 0; i < backgrounds.Length;i++){
 			// Depth becomes the scale, so a layer at z of -2 moves twice the camera delta, and one
 			// at z of 0 stays still.
 			parallaxScales[i] = (backgrounds[i].position.z * (-1f));
+			backgroundTargetPosXs[i] = backgrounds[i].position.x;
 		}
 	}
 
@@ -34,9 +37,9 @@ public class Parallaxing : MonoBehaviour {
 
 		for(int i = 0;i < backgrounds.Length;i++){
 			// For example, if the camera moves +1 and the scale is 0.5, the layer's target shifts
-			// by -0.5.
+			// by -0.5. The target is kept, so the part of it not yet reached is not lost.
 			float difParallax = (previousCamPos.x - cam.position.x) * parallaxScales[i];
-			float backgroundTargetPosX = backgrounds[i].position.x + difParallax;
+			float backgroundTargetPosX = backgroundTargetPosXs[i] += difParallax;
 			Vector3 backgroundTargetPos = new Vector3(backgroundTargetPosX,backgrounds[i].position.y,backgrounds[i].position.z);
 			// The Lerp factor smoothing * deltaTime eases the layer toward its target instead of
 			// snapping it there.

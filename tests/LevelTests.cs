@@ -347,6 +347,9 @@ public class LevelTests
         float near = Find("Background_1").transform.position.x, far = Find("Background_2").transform.position.x;
         Assert.Equal(0.35f * 0.02f, near, 4);
         Assert.Equal(2 * near, far, 4);
+        Wait(5);
+        Assert.Equal(0.35f, Find("Background_1").transform.position.x, 2);
+        Assert.Equal(0.7f, Find("Background_2").transform.position.x, 2);
     }
 
     [Fact]
