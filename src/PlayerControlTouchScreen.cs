@@ -95,14 +95,15 @@ public class PlayerControlTouchScreen : MonoBehaviour {
 	
 	void FixedUpdate(){
 		
-		if (Physics.Raycast(transform.position, -Vector3.up, 0.5f))
-		{
-			isGrounded = false; 
-		}
-		
-		if (!Physics.Raycast(transform.position, -Vector3.up, 0.5f))
+		// Grounded means a "Ground" layer hit within 0.5 units below; the mask leaves out the player's own collider.
+		if (Physics2D.Raycast(transform.position, -Vector3.up, 0.5f, 1 << LayerMask.NameToLayer("Ground")))
 		{
 			isGrounded = true;
+		}
+		
+		if (!Physics2D.Raycast(transform.position, -Vector3.up, 0.5f, 1 << LayerMask.NameToLayer("Ground")))
+		{
+			isGrounded = false;
 		}
 		
 	}

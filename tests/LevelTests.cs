@@ -109,6 +109,12 @@ public class LevelTests
         Touch(640, 600, TouchPhase.Began);
         Touch(640, 640, TouchPhase.Moved);
         Assert.Equal(10, Body.velocity.y);
+
+        Body.velocity = Vector2.zero;
+        Player.position = new Vector3(0, 3, 0);
+        Touch(640, 600, TouchPhase.Began);
+        Touch(640, 640, TouchPhase.Moved);
+        Assert.Equal(0, Body.velocity.y);
     }
 
     [Fact]

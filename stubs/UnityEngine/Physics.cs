@@ -93,12 +93,6 @@ namespace UnityEngine
         static (int, int) Pair(int layer1, int layer2) => (Math.Min(layer1, layer2), Math.Max(layer1, layer2));
     }
 
-    /// <summary>The game has no 3D colliders, so a 3D ray finds nothing.</summary>
-    public static class Physics
-    {
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => false;
-    }
-
     [Flags]
     public enum RigidbodyConstraints2D
     {
