@@ -31,7 +31,7 @@ public class PlayerControlTouchScreen : MonoBehaviour {
 					target = transform.position;
 					target.x = transform.position.x - 1000f;
 					transform.position = Vector3.MoveTowards(transform.position, target,
-					                                         0.1f);
+					                                         movementSpeed * Time.deltaTime);
 				}else if(t.position.x > Screen.width/2){
 					transform.position += Vector3.right * movementSpeed * Time.deltaTime;
 				}
