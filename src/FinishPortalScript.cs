@@ -54,8 +54,9 @@ public class FinishPortalScript : MonoBehaviour
 
     private IEnumerator WaitCoroutine()
     {
-        yield return new WaitForSeconds(1);
+        // The time is read on entering the portal, before the wait for the finish animation.
         int elapsedTime = (int)(timeElapsed);
+        yield return new WaitForSeconds(1);
         int collectedLightCount = LightcountScript.instance.getCollectedLightCount();
         // Passing needs either the one-star time or the one-star light count. Two stars need both,
         // and three stars need both two-star limits as well.

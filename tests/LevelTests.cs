@@ -271,7 +271,7 @@ public class LevelTests
         Wait(1);
         Assert.NotNull(Find("Canvas/levelFinishScreen"));
         Assert.Equal("yellowStar", Get<Image>("Star_3").overrideSprite.name);
-        Assert.Equal("1 secs", Text("ElapsedTimeText"));
+        Assert.Equal("0 secs", Text("ElapsedTimeText"));
         Assert.Equal("2", Text("LightsCollectedText"));
         Assert.Equal(3, PlayerPrefs.GetInt("Level_1"));
         Assert.Equal(2, PlayerPrefs.GetInt("level"));
@@ -279,10 +279,10 @@ public class LevelTests
     }
 
     [Theory]
-    [InlineData(1, 39, 2, "40 secs")]
-    [InlineData(0, 9, 1, "10 secs")]
-    [InlineData(1, 64, 1, "65 secs")]
-    [InlineData(0, 64, 0, "65 secs")]
+    [InlineData(1, 39, 2, "39 secs")]
+    [InlineData(0, 9, 1, "9 secs")]
+    [InlineData(1, 64, 1, "64 secs")]
+    [InlineData(0, 64, 0, "64 secs")]
     public void Finish_stars_need_both_limits_and_failing_both_shows_the_fail_screen(int suns, float seconds, int stars, string time)
     {
         Load("5", level: 9);
