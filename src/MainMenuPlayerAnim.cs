@@ -9,6 +9,7 @@ public class MainMenuPlayerAnim : MonoBehaviour {
 	bool playerMoving = true;
 	
 	bool playDarkPanel;
+	bool backToTheMainMenuStarted;
 	
 	UnityEngine.UI.Image darkPanel;
 	Color color;
@@ -40,10 +41,10 @@ public class MainMenuPlayerAnim : MonoBehaviour {
 			color.a += Time.deltaTime;
 			darkPanel.color = color;
 			
-			if(color.a >= 0.9f)
+			// The panel keeps fading in, and the way back to MainMenu starts once, when alpha reaches 0.9.
+			if(color.a >= 0.9f && !backToTheMainMenuStarted)
 			{
-				// This is called every frame once alpha reaches 0.9, so many coroutines start and
-				// each loads MainMenu after 2 s.
+				backToTheMainMenuStarted = true;
 				StartCoroutine("backToTheMainMenu");
 			}
 		}
