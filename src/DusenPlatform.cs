@@ -35,6 +35,8 @@ public class DusenPlatform : MonoBehaviour
     private System.Collections.IEnumerator Wait()
     {
         yield return new WaitForSeconds(startFallingIn);
+        // A second landing runs this again; AddComponent gives null for a second Rigidbody2D.
+        if (GetComponent<Rigidbody2D>()) yield break;
         Rigidbody2D rigid = gameObject.AddComponent<Rigidbody2D>();
         // The added body falls straight down without turning.
         rigid.constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation;
