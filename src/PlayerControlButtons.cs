@@ -70,7 +70,7 @@ public class PlayerControlButtons : MonoBehaviour {
 
 			// Fire only spawns on a touch's first frame, so holding the button does not fire every
 			// frame.
-			if(t.phase.Equals(TouchPhase.Began) && Time.timeScale != 0 && (bool)touchedObject && touchedObject.collider != null && touchedObject.collider.name == "Fire"){
+			if(t.phase.Equals(TouchPhase.Began) && Time.timeScale != 0 && touchedObject && touchedObject.collider != null && touchedObject.collider.name == "Fire"){
 				GameObject fireClone = (GameObject)Instantiate(Fire, 
 				            new Vector3(player.transform.position.x,player.transform.position.y,1),
 				            Quaternion.Euler(0, 0, 0));
@@ -83,7 +83,7 @@ public class PlayerControlButtons : MonoBehaviour {
 
 			// Resets every button sprite except the one touched, so only the held button shows as
 			// pressed.
-			if((bool)touchedObject){
+			if(touchedObject){
 				if(touchedObject.collider.name != "Sol"){
 					solSpriteRenderer.sprite = sol;
 				}
@@ -97,7 +97,7 @@ public class PlayerControlButtons : MonoBehaviour {
 			}
 
 
-			if((bool)touchedObject && touchedObject.collider != null){
+			if(touchedObject && touchedObject.collider != null){
 				if( touchedObject.collider.name == "Sol" && Time.timeScale != 0){
 					if(isGrounded){
 						playRightAnim("solaKos");
@@ -126,7 +126,7 @@ public class PlayerControlButtons : MonoBehaviour {
 				}	
 				// Jumping needs a fresh touch and the player on the ground, so holding Jump does
 				// not bounce again.
-				if( t.phase.Equals(TouchPhase.Began) && Time.timeScale != 0 && (bool)touchedObject && touchedObject.collider != null && touchedObject.collider.name == "Jump"  && isGrounded && Time.timeScale != 0){
+				if( t.phase.Equals(TouchPhase.Began) && Time.timeScale != 0 && touchedObject && touchedObject.collider != null && touchedObject.collider.name == "Jump"  && isGrounded && Time.timeScale != 0){
 					if(yon == "sag"){
 						playRightAnim("sagaZipla");
 					}
