@@ -9,7 +9,7 @@ public class LevelTests
     static Transform Player => Find("Player").transform;
 
     [Fact]
-    public void J8_buttons_move_jump_once_and_fire_a_light()
+    public void buttons_move_jump_once_and_fire_a_light()
     {
         Load("1");
         Send("Player", "StartMoving", 1f);
@@ -50,7 +50,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J9_light_count_follows_damage_and_death_comes_below_zero()
+    public void light_count_follows_damage_and_death_comes_below_zero()
     {
         Load("1");
         LightcountScript lights = Get<LightcountScript>("Player");
@@ -69,7 +69,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J10_a_sun_gives_a_light_and_is_gone()
+    public void a_sun_gives_a_light_and_is_gone()
     {
         Load("1");
         Send("Player", "OnTriggerEnter2D", Collider("Sun"));
@@ -79,7 +79,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J11_touch_buttons_run_jump_and_fire_a_fireball_that_flies_50_units()
+    public void touch_buttons_run_jump_and_fire_a_fireball_that_flies_50_units()
     {
         Load("1");
         Touch(700, 60, TouchPhase.Stationary);
@@ -101,7 +101,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J12_a_held_touch_moves_toward_its_half_and_an_upward_swipe_jumps()
+    public void a_held_touch_moves_toward_its_half_and_an_upward_swipe_jumps()
     {
         Load("1");
         Touch(200, 600, TouchPhase.Stationary);
@@ -118,7 +118,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J13_damage_costs_light_flashes_and_is_ignored_for_three_seconds()
+    public void damage_costs_light_flashes_and_is_ignored_for_three_seconds()
     {
         Load("1");
         PlayerDamaged player = Get<PlayerDamaged>("Player");
@@ -138,7 +138,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J14_enemies_patrol_hurt_the_player_and_die_to_fire()
+    public void enemies_patrol_hurt_the_player_and_die_to_fire()
     {
         Load("1");
         float x = Find("Monster").transform.position.x;
@@ -179,7 +179,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J15_hazards_cost_light_and_remove_themselves()
+    public void hazards_cost_light_and_remove_themselves()
     {
         Load("1");
         Send("CannonBall", "OnTriggerEnter2D", Collider("Player"));
@@ -229,7 +229,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J15_a_moving_platform_carries_the_player_and_turns_at_its_distance()
+    public void a_moving_platform_carries_the_player_and_turns_at_its_distance()
     {
         Load("1");
         Transform platform = Find("MovingPlatform").transform;
@@ -259,7 +259,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J16_the_portal_locks_the_player_and_shows_three_stars_and_saves_progress()
+    public void the_portal_locks_the_player_and_shows_three_stars_and_saves_progress()
     {
         Load("1");
         Send("Player", "OnTriggerEnter2D", Collider("Sun"));
@@ -297,7 +297,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J17_pause_once_restart_and_main_menu_hide_the_banner()
+    public void pause_once_restart_and_main_menu_hide_the_banner()
     {
         Load("1");
         Send("Buttons", "pauseGame");
@@ -323,7 +323,7 @@ public class LevelTests
     [InlineData("20", "MainMenu")]
     [InlineData("30", "MainMenu")]
     [InlineData("40", "FinalScene")]
-    public void J17_goNextLevel_goes_on_closes_a_world_at_the_menu_and_ends_at_the_final_scene(string level, string next)
+    public void goNextLevel_goes_on_closes_a_world_at_the_menu_and_ends_at_the_final_scene(string level, string next)
     {
         Load(level);
         Time.timeScale = 0;
@@ -333,7 +333,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J18_the_coin_label_draws_the_count_on_a_scaled_layout()
+    public void the_coin_label_draws_the_count_on_a_scaled_layout()
     {
         Load("1");
         CoinSystemScript.coins = 7;
@@ -344,7 +344,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J19_backgrounds_follow_the_camera_by_their_depth()
+    public void backgrounds_follow_the_camera_by_their_depth()
     {
         Load("1");
         Touch(700, 60, TouchPhase.Stationary);
@@ -359,7 +359,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J20_animator_values_and_sounds_follow_the_player()
+    public void animator_values_and_sounds_follow_the_player()
     {
         Load("1");
         AudioSource audio = Get<AudioSource>("Player");

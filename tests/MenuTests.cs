@@ -6,7 +6,7 @@ using static Play;
 public class MenuTests
 {
     [Fact]
-    public void J1_StartNewGame_opens_the_stage_menu_and_QuitGame_quits()
+    public void StartNewGame_opens_the_stage_menu_and_QuitGame_quits()
     {
         Load("MainMenu");
         Send("Buttons", "StartNewGame");
@@ -22,7 +22,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_stage_menu_sums_the_stars_and_opens_the_reached_world()
+    public void stage_menu_sums_the_stars_and_opens_the_reached_world()
     {
         Load("MainMenu", level: 11, starsPerLevel: 2);
         PlayerPrefs.SetInt("Level_40", 1);
@@ -64,7 +64,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_stage_choice_opens_the_level_menu_and_cancel_goes_back_to_the_title()
+    public void stage_choice_opens_the_level_menu_and_cancel_goes_back_to_the_title()
     {
         Load("MainMenu");
         Send("Buttons", "StartNewGame");
@@ -97,7 +97,7 @@ public class MenuTests
     [InlineData("StageSelectVoid", "13")]
     [InlineData("StageSelectNight", "23")]
     [InlineData("StageSelectPain", "33")]
-    public void J4_level_choice_loads_the_level_with_its_worlds_offset(string world, string scene)
+    public void level_choice_loads_the_level_with_its_worlds_offset(string world, string scene)
     {
         Load("MainMenu", 31, 3);
         Send("Buttons", "StartNewGame");
@@ -120,7 +120,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_watchVideo_says_when_no_video_is_ready_and_cancel_goes_back()
+    public void watchVideo_says_when_no_video_is_ready_and_cancel_goes_back()
     {
         Load("MainMenu", 11);
         Send("Buttons", "StartNewGame");
@@ -133,7 +133,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_touch_menu_opens_the_forest_marks_three_levels_and_loads_a_touched_level()
+    public void touch_menu_opens_the_forest_marks_three_levels_and_loads_a_touched_level()
     {
         Load("MainMenu");
         Send("Buttons", "StartNewGame");
@@ -163,7 +163,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_menu_player_runs_the_light_pulses_the_intro_plays_once_and_GUI_Cam_stays()
+    public void menu_player_runs_the_light_pulses_the_intro_plays_once_and_GUI_Cam_stays()
     {
         Intro.isPlayedBefore = false;
         string log = Output(() => Load("MainMenu"));

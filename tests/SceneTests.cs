@@ -7,7 +7,7 @@ using static Play;
 public class SceneTests
 {
     [Fact]
-    public void J21_the_credits_scroll_then_the_player_falls_the_panel_darkens_and_the_menu_returns()
+    public void the_credits_scroll_then_the_player_falls_the_panel_darkens_and_the_menu_returns()
     {
         Load("FinalScene");
         Scrollbar scrollbar = Get<Scrollbar>("Scrollbar");
@@ -25,7 +25,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void J22_dragging_does_not_move_the_credits_but_code_does()
+    public void dragging_does_not_move_the_credits_but_code_does()
     {
         Load("FinalScene");
         ScrollRect credits = Get<DisableScrollRectInteraction>("Credits");
@@ -39,7 +39,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void J23_Deneme_logs_at_start_and_every_frame()
+    public void Deneme_logs_at_start_and_every_frame()
     {
         Load("FinalScene");
         new GameObject("Trial").AddComponent<Deneme>();
